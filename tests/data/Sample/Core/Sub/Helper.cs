@@ -1,0 +1,5 @@
+namespace Sample.Core.Sub {
+    static class Helper
+    {
+    }
+}
