@@ -4,8 +4,8 @@ using System.Windows.Forms;
 namespace vsslndepvis
 {
     /// <summary>
-    /// Compares two list rows by the text of one column. With SortOrder.None every pair is equal,
-    /// so rows keep the order in which they were added.
+    /// Compares two list rows by the text of one column. With SortOrder.None rows compare by their
+    /// index, so they keep the order in which they were added.
     /// </summary>
     class ListViewColumnSorter : IComparer
     {
@@ -17,7 +17,7 @@ namespace vsslndepvis
         public int Compare(object x, object y)
         {
             if (Order == SortOrder.None)
-                return 0;
+                return ((ListViewItem) x).Index.CompareTo(((ListViewItem) y).Index);
 
             int result = comparer.Compare(GetText((ListViewItem) x), GetText((ListViewItem) y));
             return Order == SortOrder.Ascending ? result : -result;

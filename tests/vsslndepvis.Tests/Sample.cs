@@ -39,6 +39,18 @@ namespace vsslndepvis.Tests
             return c;
         }
 
+        /// <summary>
+        /// A path inside the sample folder as "Core/Sub"; the folder itself is ".".
+        /// </summary>
+        public static string Rel(string path)
+        {
+            string dir = Path.GetDirectoryName(SlnName);
+            if (path == null || !path.StartsWith(dir))
+                return path;
+            path = path.Substring(dir.Length).Replace('\\', '/').TrimStart('/');
+            return path == "" ? "." : path;
+        }
+
         public static ProjectInfo Project(this SolutionInfo sln, string name)
         {
             return sln.Projects.Single(p => p.Name == name);
@@ -58,7 +70,7 @@ namespace vsslndepvis.Tests
 
         public string[] Column(int i)
         {
-            return Rows.Select(r => r[i]).ToArray();
+            return Rows.Select(r => Sample.Rel(r[i])).ToArray();
         }
     }
 }

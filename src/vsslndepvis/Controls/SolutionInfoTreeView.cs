@@ -37,9 +37,12 @@ namespace vsslndepvis.Controls
 
         internal void AddSolutionInfo(SolutionInfo solutionInfo)
         {
-            // The node maps are not cleared here, so calling this a second time with the same
-            // SolutionInfo or ProjectInfo makes Dictionary.Add throw a duplicate key exception.
+            // The node maps are cleared with the nodes, so a reloaded solution keeps no stale
+            // entries from the one before.
             Nodes.Clear();
+            ProjectInfoNodes.Clear();
+            SolutionInfoNodes.Clear();
+            SolutionAssemblyNodes.Clear();
             this.solutionInfo = solutionInfo;
 
             TreeNode slnNode = Nodes.Add(solutionInfo.SlnName);
