@@ -60,7 +60,7 @@ namespace dbscriptlib.DataDiagram
         {
             var size = grBase.MeasureString(s, bBold ? fB : f);
             var o = new TextObject { sText = s, bBold = bBold };
-            return new SizedObject(o, new Size((int) size.Width + 8, (int) size.Height + 4));
+            return new SizedObject(o, new Size((int) size.Width + 12, (int) size.Height + 4));
         }
 
         internal override SizedObject AddCaption(string s)
