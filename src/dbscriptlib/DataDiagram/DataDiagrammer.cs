@@ -13,7 +13,7 @@ namespace dbscriptlib.DataDiagram
     /// </summary>
     class DataDiagrammer : DataDiagrammerBase
     {
-        private class TextObject
+        private class DrawObject
         {
             public string sText;
             public bool bBold;
@@ -59,7 +59,7 @@ namespace dbscriptlib.DataDiagram
         private SizedObject Measure(string s, bool bBold)
         {
             var size = grBase.MeasureString(s, bBold ? fB : f);
-            var o = new TextObject { sText = s, bBold = bBold };
+            var o = new DrawObject { sText = s, bBold = bBold };
             return new SizedObject(o, new Size((int) size.Width + 12, (int) size.Height + 4));
         }
 
@@ -85,7 +85,7 @@ namespace dbscriptlib.DataDiagram
         internal override SizedObject AddGraph(Graph g, Size size, int uMaxLevel)
         {
             var cell = new Size(size.Width + 35, size.Height + 6);
-            var o = new TextObject { g = g };
+            var o = new DrawObject { g = g };
 
             var ts = new List<Table>(g.Tables);
             ts.Sort(new TableYComparer());
@@ -112,7 +112,7 @@ namespace dbscriptlib.DataDiagram
 
         internal override void Output(SizedObject so, Point pt)
         {
-            var o = (TextObject) so.Object;
+            var o = (DrawObject) so.Object;
 
             if (o.g == null)
             {
