@@ -58,6 +58,7 @@ namespace vsslndepvis.Tests
             Assert.Contains(tables, t => t.Descendants(dia + "string").First().Value == "#Libs/Core#");
             var ids = tables.Select(t => (string) t.Attribute("id")).ToList();
             Assert.All(lines.SelectMany(l => l.Descendants(dia + "connection")), c => Assert.Contains((string) c.Attribute("to"), ids));
+            Assert.All(XDocument.Parse(xml).Descendants(dia + "string"), s => Assert.Null(s.Attribute("val")));
         }
 
         [Fact]
