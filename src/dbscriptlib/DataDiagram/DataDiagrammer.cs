@@ -40,6 +40,7 @@ namespace dbscriptlib.DataDiagram
         {
             Generate();
 
+            using (bmp)
             using (var bmpFinal = bmp.Clone(new Rectangle(Point.Empty, sizeFinal), bmp.PixelFormat))
             using (var ms = new MemoryStream())
             {
@@ -150,6 +151,14 @@ namespace dbscriptlib.DataDiagram
         internal override void EndOutput(Size size)
         {
             sizeFinal = size;
+
+            // Drawing is over, so the objects made by CreateLayout and BeginOutput are released;
+            // GeneratePng still reads bmp, then disposes it.
+            gr.Dispose();
+            grBase.Dispose();
+            bmpBase.Dispose();
+            fB.Dispose();
+            f.Dispose();
         }
     }
 }

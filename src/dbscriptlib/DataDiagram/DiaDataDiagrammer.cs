@@ -548,7 +548,7 @@ namespace dbscriptlib.DataDiagram
             }
             else
             {
-                WriteText(2 + pt.X/12, 2 + pt.Y/25, diao.sText, diao.bBold);
+                WriteText(2 + pt.X/12f, 2 + pt.Y/25f, diao.sText, diao.bBold);
             }
         }
 
@@ -562,6 +562,12 @@ namespace dbscriptlib.DataDiagram
 
             wr.Flush();
             wr.Close();
+
+            // Measuring is over, so the objects made by CreateLayout are released.
+            grBase.Dispose();
+            bmpBase.Dispose();
+            fB.Dispose();
+            f.Dispose();
         }
     }
 }

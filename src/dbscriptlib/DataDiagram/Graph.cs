@@ -68,8 +68,8 @@ namespace dbscriptlib.DataDiagram
 
 		public override string ToString()
 		{
-			// Assumes at least one table; an empty graph throws here.
-			return tables[0].Name + " [" + tables.Count.ToString() + "]";
+			// An empty graph has no first table, so only the count is given.
+			return (tables.Count > 0 ? tables[0].Name : "") + " [" + tables.Count.ToString() + "]";
 		}
 		
 		/// <summary>
@@ -197,8 +197,9 @@ namespace dbscriptlib.DataDiagram
 
 			// als level-verschil niet 0 is en er is geen relatie in die level zitten
 
+			// At the very same Y the level order picks the side, so the two tables move apart.
 			if (Math.Abs(fDeltaY) < 0.1f)
-				fDeltaY = 0.1f * Math.Sign(fDeltaY);
+				fDeltaY = 0.1f * (fDeltaY != 0 ? Math.Sign(fDeltaY) : Math.Sign(oth.Level - t.Level));
 			int deltalevel = oth.Level - t.Level;
 			try
 			{
