@@ -108,7 +108,7 @@ namespace vsslndepvis
             {
                 fl.Add(project.FullFilename);
                 foreach (var file in project.Files)
-                    fl.Add(Path.GetFullPath(project.GetFileName(file)));
+                    fl.Add(project.GetFileName(file));
             }
 
             // Duplicates collapse before empty names are filtered out, so the same path listed by

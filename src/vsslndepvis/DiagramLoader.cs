@@ -37,14 +37,14 @@ namespace vsslndepvis
             {
 
                 // A reference is drawn only in the referring project's graph, and only when that
-                // graph holds a table whose ID matches, ignoring case.
+                // graph also holds the referred project's table, matched by ID ignoring case.
                 var graph = gc.GetGraphFromTable(re.Referring.ID);
                 if (graph == null)
                 {
                     continue;
                 }
 
-                if (graph.Tables.Any(t => String.Compare(t.Objid, re.Referring.ID, true) == 0) == false)
+                if (graph.Tables.Any(t => String.Compare(t.Objid, re.Referred.ID, true) == 0) == false)
                 { continue; }
 
                 graph.Relations.Add(new Relation(re.Referring.ID, re.Referred.ID));

@@ -305,13 +305,20 @@ namespace vsslndepvis
 
         /// <summary>
         /// Runs on the UI thread after DoWork returns. The chart is generated only here, so it
-        /// reflects the finished analysis and not a partial one.
+        /// reflects the finished analysis and not a partial one. If the analysis threw, the error
+        /// is logged, no chart is made and the solution goes back to Loaded, ready for another run.
         /// </summary>
         private void bgwAnalyze_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Running in the main thread, so it's okay to alter GUI values and have them show up in the GUI
 
-            if (null != solutionInfo)
+            if (e.Error != null)
+            {
+                Log("Error: " + e.Error.Message);
+                TabControlMain.SelectedTab = TabPageLog;
+                solutionInfo.SlnState = SlnState.Loaded;
+            }
+            else if (null != solutionInfo)
             {
                 edItemAnalysis.Clear();
                 tvProjects.DisplayAssemblies();

@@ -18,7 +18,7 @@ namespace vsslndepvis
             {
                 // Directories are made distinct while still relative, then resolved against the
                 // project's own folder.
-                dirs.AddRange(project.Files.Select(f => Path.GetDirectoryName(f)).Distinct().Select(f => Path.GetFullPath(project.GetFileName(f))));
+                dirs.AddRange(project.Files.Select(f => Path.GetDirectoryName(f)).Distinct().Select(f => project.GetFileName(f)));
             }
             // Drops null or empty entries, such as a root path or a project without a full
             // filename.

@@ -20,7 +20,7 @@ namespace vsslndepvis
                 collector.AddAnalysis(project.Name, project.FullFilename);
                 foreach (string fi in project.Files.OrderBy(fi => fi))
                 {
-                    collector.AddAnalysis(project.Name, Path.GetFullPath(project.GetFileName(fi)));
+                    collector.AddAnalysis(project.Name, project.GetFileName(fi));
                 }
             }
         }

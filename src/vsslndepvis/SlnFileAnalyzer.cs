@@ -36,7 +36,7 @@ namespace vsslndepvis
         /// <summary>
         /// Builds one reference entry for each project-to-project or project-to-assembly link found
         /// in the selected project files. Any exception while reading a project drops the rest of
-        /// that project silently, so one bad file does not stop the others.
+        /// that project with a logged message, so one bad file does not stop the others.
         /// </summary>
         private List<ProjectInfoReference> LoadReferences(SolutionInfo sln, DisplayOptions output)
         {
@@ -187,8 +187,9 @@ namespace vsslndepvis
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    output.Display("Error in " + project.Name + ": " + ex.Message);
                 }
             }
             return refList;

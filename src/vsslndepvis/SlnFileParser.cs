@@ -37,6 +37,7 @@ namespace vsslndepvis
             Regex pltNull = new Regex("^\\s+(.+?)\\s*=\\s*(.+?)$");
             ProjectSection section = ProjectSection.None;
             ProjectInfo pi = null;
+            using (sr)
             while ((line = sr.ReadLine()) != null)
             {
                 var plt = pltTop.Match(line);

@@ -56,8 +56,9 @@ namespace vsslndepvis
             foreach (ProjectInfoReference re in solutionInfo.References)
             {
                 // A reference is lifted to the two parent folders; it is dropped when either side
-                // has no folder or both share one, and each folder pair is kept once.
+                // has no shown folder or both share one, and each folder pair is kept once.
                 if ((re.Referred.Parent == null || re.Referring.Parent == null || re.Referred.Parent == re.Referring.Parent) == false &&
+                    Projects.Contains(re.Referred.Parent) && Projects.Contains(re.Referring.Parent) &&
                     // references in the same solution folder are omitted
                     HelpReferences.Any(reP => reP.Referring == re.Referring.Parent && reP.Referred == re.Referred.Parent) == false
                     // no second reference between the same solution folders can be added

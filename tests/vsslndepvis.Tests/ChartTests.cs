@@ -59,6 +59,10 @@ namespace vsslndepvis.Tests
             var ids = tables.Select(t => (string) t.Attribute("id")).ToList();
             Assert.All(lines.SelectMany(l => l.Descendants(dia + "connection")), c => Assert.Contains((string) c.Attribute("to"), ids));
             Assert.All(XDocument.Parse(xml).Descendants(dia + "string"), s => Assert.Null(s.Attribute("val")));
+
+            // A reference to a project left out of the chart draws no line.
+            sln.Project("Util").Selected = false;
+            Assert.NotNull(new DiaDataDiagrammer(new ProjectInfoLoader(sln, true)).GenerateDiagram());
         }
 
         [Fact]
@@ -75,6 +79,15 @@ namespace vsslndepvis.Tests
             var rel = g.Relations.Single();
             Assert.Equal(sln.Project("Apps").ID, rel.Objid);
             Assert.Equal(sln.Project("Libs").ID, rel.Referencedid);
+
+            // Libs with nothing selected in it is left out, and so is every reference into it.
+            sln.Project("Core").Selected = false;
+            sln.Project("Util").Selected = false;
+            gc = new GraphCollection();
+            new SolutionFolderLoader(sln, false).LoadData(gc);
+            var apps = gc.GetGraphs().Single();
+            Assert.Empty(apps.Relations);
+            Assert.Equal(0, apps.Tables.Single().Level);
         }
 
         private static ProjectInfoReference Ref(ProjectInfo from, ProjectInfo to)

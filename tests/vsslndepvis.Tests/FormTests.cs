@@ -61,6 +61,15 @@ namespace vsslndepvis.Tests
 
                 Assert.False(node("Core").Checked);
                 Assert.True(node("App").Checked);
+
+                // The same solution loaded into the tree again keeps one solution node, and its
+                // assemblies folder is shown under it.
+                var sln = new SlnFileParser().Parse(Sample.SlnName);
+                var projects = (Controls.SolutionInfoTreeView) tree;
+                projects.AddSolutionInfo(sln);
+                projects.AddSolutionInfo(sln);
+                projects.DisplayAssemblies();
+                Assert.Contains("Referenced Assemblies", tree.Nodes.Cast<TreeNode>().Single().Nodes.Cast<TreeNode>().Select(n => n.Text));
             });
         }
 
@@ -81,6 +90,15 @@ namespace vsslndepvis.Tests
                 var chart = form.Get<PictureBox>("imgChart");
                 Assert.True(chart.Image.Width > 100);
                 Assert.True(form.Get<Button>("btnMakePng").Enabled);
+
+                // Two projects with one GUID make the dependency calculation throw: the error is
+                // logged, no chart is drawn, and Analyze can be run again.
+                form.Call("Open", Sample.Dir("SameGuid.sln"));
+                form.Get<Button>("btnAnalyze").PerformClick();
+                Ui.WaitFor(() => form.Get<TreeView>("tvProjects").Enabled);
+                Assert.Contains("Error: ", form.Get<RichTextBox>("edLog").Text);
+                Assert.Equal(1, chart.Image.Width);
+                Assert.True(form.Get<Button>("btnAnalyze").Enabled);
             });
         }
 
@@ -180,6 +198,7 @@ namespace vsslndepvis.Tests
                 form.Get<RadioButton>("rbZoomFactor").Checked = true;
                 zoom.SelectedItem = zoom.Items.Cast<object>().Single(o => o.ToString() == "50%");
                 Assert.Equal(new Size(size.Width / 2, size.Height / 2), chart.Size);
+                Assert.Equal(chart.Size, form.Get<Panel>("paImage").AutoScrollMinSize);
 
                 var before = chart.Image;
                 form.Get<CheckBox>("chkInclSlnFolders").Checked = true;

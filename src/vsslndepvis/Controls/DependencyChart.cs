@@ -193,7 +193,10 @@ namespace vsslndepvis.Controls
         void GenerateAndLoadImage()
         {
             rgbPng = GeneratePng();
+            Image previous = imgChart.Image;
             imgChart.Image = new Bitmap(new MemoryStream(rgbPng));
+            if (previous != null)
+                previous.Dispose();
             ddlZoomFactor.SelectedItem = factor100;
             AdjustImage();
         }
@@ -233,7 +236,7 @@ namespace vsslndepvis.Controls
 
         /// <summary>
         /// Scales the picture box from the bitmap size. For example, 800x600 at 150 becomes
-        /// 1200x900 and at 25 becomes 200x150. The scroll minimum stays at the unscaled size.
+        /// 1200x900 and at 25 becomes 200x150. The scroll minimum follows the scaled size.
         /// </summary>
         private void ZoomImage()
         {
@@ -244,8 +247,8 @@ namespace vsslndepvis.Controls
                 zoomSize = new Size((int)(zoomSize.Width * zf.Factor / 100.0), (int)(zoomSize.Height * zf.Factor / 100.0));
 
                 imgChart.SizeMode = PictureBoxSizeMode.Zoom;
+                paImage.AutoScrollMinSize = zoomSize;
                 imgChart.Size = zoomSize;
-                paImage.AutoScrollMinSize = imgChart.Image.Size;
             }
             else
             {

@@ -37,10 +37,12 @@ namespace vsslndepvis.Controls
 
         internal void AddSolutionInfo(SolutionInfo solutionInfo)
         {
-            // The project map is cleared with the nodes, so a reloaded solution keeps no stale
+            // The node maps are cleared with the nodes, so a reloaded solution keeps no stale
             // entries from the one before.
             Nodes.Clear();
             ProjectInfoNodes.Clear();
+            SolutionInfoNodes.Clear();
+            SolutionAssemblyNodes.Clear();
             this.solutionInfo = solutionInfo;
 
             TreeNode slnNode = Nodes.Add(solutionInfo.SlnName);
