@@ -29,7 +29,7 @@ namespace dbscriptlib.DataDiagram
 
         internal void Generate()
         {
-            var a = CalcGraph();
+            var gc = CalcGraph();
 
             // Must run before any Measure or Add call, because it sets up what those steps rely
             // on.
@@ -42,9 +42,8 @@ namespace dbscriptlib.DataDiagram
                 sos.Add(AddCaption(caption));
             sos.Add(AddVersion(Configuration.ProductVersion + " " + DateTime.Now.ToShortDateString() + "  ")); 
             
-            foreach(var gr in a.GetGraphs())
+            foreach(var g in gc.GetGraphs())
             {
-                Graph g = gr;
                 int uMaxLevel = 0;
 
                 // Every table in a graph gets the same cell, sized to the widest and the tallest
@@ -53,16 +52,14 @@ namespace dbscriptlib.DataDiagram
 
                 foreach(var t in g.Tables)
                 {
-                    var tt = t;
-
-                    var s = Measure(tt);
+                    var s = Measure(t);
                     if(s.Width > sizeTable.Width)
                         sizeTable.Width = s.Width;
                     if(s.Height > sizeTable.Height)
                         sizeTable.Height = s.Height;
 
-                    if(tt.Level > uMaxLevel)
-                        uMaxLevel = tt.Level;
+                    if(t.Level > uMaxLevel)
+                        uMaxLevel = t.Level;
                 }
 
                 // Levels are zero-based, so the column count is the top level plus one. For
@@ -73,9 +70,8 @@ namespace dbscriptlib.DataDiagram
             }
 
             // A graph of one table uses that table's own size and a single column.
-            foreach(var gr in a.GetSingleTableGraphs())
+            foreach(var g in gc.GetSingleTableGraphs())
             {
-                Graph g = gr;
                 var tt = g.Tables[0];
 
                 var size = Measure(tt);
@@ -87,13 +83,12 @@ namespace dbscriptlib.DataDiagram
 
             foreach(var so in sos)
             {
-                SizedObject so_ = so;
                 // The packing area is the worst case of stacking every object, with 1 px between
                 // them, by the widest object.
-                sizeAll.Height += so_.Size.Height + 1;
+                sizeAll.Height += so.Size.Height + 1;
 
-                if(so_.Size.Width > sizeAll.Width)
-                    sizeAll.Width = so_.Size.Width;
+                if(so.Size.Width > sizeAll.Width)
+                    sizeAll.Width = so.Size.Width;
             }
 
             var rp = new CygonRectanglePacker(sizeAll.Width, sizeAll.Height);
@@ -103,11 +98,10 @@ namespace dbscriptlib.DataDiagram
 
             foreach(var so in sos)
             {
-                SizedObject so_ = so;
-                var pt = rp.Pack(so_.Size.Width, so_.Size.Height);
-                Output(so_, pt);
-                if(pt.Y + so_.Size.Height > iMaxY)
-                    iMaxY = pt.Y + so_.Size.Height;
+                var pt = rp.Pack(so.Size.Width, so.Size.Height);
+                Output(so, pt);
+                if(pt.Y + so.Size.Height > iMaxY)
+                    iMaxY = pt.Y + so.Size.Height;
             }
 
             // Height is trimmed to the lowest edge actually used. For example, objects ending at
@@ -124,20 +118,16 @@ namespace dbscriptlib.DataDiagram
 
         private GraphCollection CalcGraph()
         {
-            ILoader ld = loader;
-
             var result = new GraphCollection();
 
             var sw = new Stopwatch();
 
             Trace.WriteLine("loaddata");
             sw.Reset(); sw.Start();
-            ld.LoadData(result);
+            loader.LoadData(result);
 
-            foreach(var grg in result.GetGraphs())
+            foreach(var gr in result.GetGraphs())
             {
-                Graph gr = grg;
-
                 foreach(var rel in gr.Relations)
                 {
                     // A relation adds a link in both directions only when both of its tables
@@ -163,9 +153,8 @@ namespace dbscriptlib.DataDiagram
 
             int uGraph = 0;
 
-            foreach(var grg in result.GetGraphs())
+            foreach(var gr in result.GetGraphs())
             {
-                Graph gr = grg;
                 uGraph++;
 
                 gr.ResetPositions();
@@ -178,9 +167,9 @@ namespace dbscriptlib.DataDiagram
                     c++;
                     Trace.WriteLine("graph " + uGraph + " calc " + c);
                     sw.Reset(); sw.Start();
-                    float mdisp, mdispreq;
+                    float miny, maxy;
 
-                    energy = gr.IterateCalculation(out mdisp, out mdispreq);
+                    energy = gr.IterateCalculation(out miny, out maxy);
                     sw.Stop(); Trace.WriteLine(".. " + sw.ElapsedMilliseconds + " ms, energy = " + energy);
                 }
                 while(energy > 1e0);

@@ -173,7 +173,7 @@ namespace dbscriptlib.DataDiagram
         {
             // Records this table's object id so relation lines can connect to it. Tables must
             // therefore be written before the relations that use them.
-            t.Sequence = (int) iObject;
+            t.Sequence = iObject;
 
             wr.WriteStartElement("object", sNamespace);
             wr.WriteAttributeString("type", "Database - Table");
@@ -329,7 +329,7 @@ namespace dbscriptlib.DataDiagram
             f = new Font(FontName, 8f);
             fB = new Font(f, FontStyle.Bold);
             bmpBase = new Bitmap(1, 1);
-            grBase = System.Drawing.Graphics.FromImage(bmpBase);
+            grBase = Graphics.FromImage(bmpBase);
 
             sb = new StringBuilder();
             // This makes the XmlWriter declare UTF-8 in the header, where a plain StringWriter
@@ -444,7 +444,7 @@ namespace dbscriptlib.DataDiagram
             size2.Height += 6;
             size2.Width += 35;
 
-            var newSize = new Size(size2.Width = size2.Width*uMaxLevel, size2.Height*(gr.Tables.Count + 1));
+            var newSize = new Size(size2.Width*uMaxLevel, size2.Height*(gr.Tables.Count + 1));
 
             var o = new DiaObject { g = gr };
 
@@ -460,11 +460,10 @@ namespace dbscriptlib.DataDiagram
 
             foreach(var t in gr.Tables)
             {
-                var tt = t;
-                if(tt.Y < yMin)
-                    yMin = tt.Y;
-                if(tt.Y > yMax)
-                    yMax = tt.Y;
+                if(t.Y < yMin)
+                    yMin = t.Y;
+                if(t.Y > yMax)
+                    yMax = t.Y;
             }
 
             var factY = newSize.Height/(yMax - yMin);
@@ -480,8 +479,7 @@ namespace dbscriptlib.DataDiagram
 
             foreach(var t in ts)
             {
-                var tt = t;
-                tt.MatrixY = y++;
+                t.MatrixY = y++;
             }
             yMax = y;
 
@@ -492,17 +490,16 @@ namespace dbscriptlib.DataDiagram
             {
                 // y = 1 top!
 
-                var tt = t;
-                float fX = tt.Level*factX;
+                float fX = t.Level*factX;
                 // Rank 1 sits at y = 0, and x comes from the table's level.
-                float fY = (tt.MatrixY - yMin)*factY;
+                float fY = (t.MatrixY - yMin)*factY;
 
-                var tableSize = Measure(tt);
+                var tableSize = Measure(t);
 
                 // The rectangle sits 3 px inside the position and is 2 px larger than the table in
                 // each direction.
-                tt.MatrixRect = new RectangleF(4 + fX - 1, 4 + fY - 1, tableSize.Width + 2, tableSize.Height + 2);
-                tt.MatrixPos = new PointF(fX, fY);
+                t.MatrixRect = new RectangleF(4 + fX - 1, 4 + fY - 1, tableSize.Width + 2, tableSize.Height + 2);
+                t.MatrixPos = new PointF(fX, fY);
             }
 
             return new SizedObject(o, newSize);
