@@ -15,7 +15,7 @@ namespace vsslndepvis
         /// Y is one running counter across all graphs, so tables get 1, 2, 3 in the order given,
         /// even when they land in different graphs.
         /// </summary>
-        protected void LoadTables(dbscriptlib.DataDiagram.GraphCollection gc, IEnumerable<ProjectInfo> Projects, bool useSlnFolders)
+        protected void LoadTables(GraphCollection gc, IEnumerable<ProjectInfo> Projects, bool useSlnFolders)
         {
 
             int i = 0;
@@ -31,7 +31,7 @@ namespace vsslndepvis
 
         }
 
-        protected void LoadRelations(dbscriptlib.DataDiagram.GraphCollection gc, List<ProjectInfoReference> References)
+        protected void LoadRelations(GraphCollection gc, List<ProjectInfoReference> References)
         {
             foreach (var re in References)
             {

@@ -438,7 +438,7 @@ namespace vsslndepvis
         public void AddAnalysis(params string[] data)
         {
             ListViewItem lvi = lvAnalysis.Items.Add(data[0]);
-            TreeNode tni = null, tnIndex;
+            TreeNode tni = null;
             // Searches only the top level (searchAllChildren false), matching on the key passed as
             // the first argument of Nodes.Add below.
             TreeNode[] nodes = tvAnalysis.Nodes.Find(data[0], false);
@@ -449,8 +449,7 @@ namespace vsslndepvis
             for (int n = 1; n < data.Length; n++)
             {
                 lvi.SubItems.Add(data[n]);
-                tnIndex = tni.Nodes.Add(data[n]);
-                tni = tnIndex;
+                tni = tni.Nodes.Add(data[n]);
             }
         }
 

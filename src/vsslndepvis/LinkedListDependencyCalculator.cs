@@ -56,8 +56,7 @@ namespace vsslndepvis
             HashSet<ProjectInfoReference> CycleRefs = new HashSet<ProjectInfoReference>();
             foreach (ProjectInfoNode n in cycles.Where(ci => ci.InCycle))
             {
-                ProjectInfoNode pin = n;
-                CycleRefs.Add(pin.Reference);
+                CycleRefs.Add(n.Reference);
             }
 
             int indent = 1;
@@ -120,8 +119,7 @@ namespace vsslndepvis
 
                 foreach (ProjectInfoNode n in newCycles.Where(ci => ci.InCycle))
                 {
-                    ProjectInfoNode pin = n;
-                    CycleRefs.Add(pin.Reference);
+                    CycleRefs.Add(n.Reference);
                 }
 
                 changed = newCycles.Count > 0;

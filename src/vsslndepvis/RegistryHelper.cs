@@ -56,8 +56,7 @@ namespace vsslndepvis
                                 if (subKey != null)
                                 {
                                     List<RegProjectInfo> projectList = new List<RegProjectInfo>();
-                                    string projects = "Projects";
-                                    using (var projectsKey = subKey.OpenSubKey(projects, false))//10.0/projects
+                                    using (var projectsKey = subKey.OpenSubKey("Projects", false))//10.0/projects
                                     {
                                         if (projectsKey != null)
                                         {
@@ -70,7 +69,6 @@ namespace vsslndepvis
                                                     object vPackage = projectKey.GetValue("Package");
                                                     object vPossibleProjectExtensions = projectKey.GetValue("PossibleProjectExtensions");
                                                     object vDefaultProjectExtensions = projectKey.GetValue("DefaultProjectExtension");
-                                                    var vProjectType = projectName;
                                                     // Project types without a default name or Package
                                                     // value are skipped. Extensions fall back from
                                                     // PossibleProjectExtensions to
@@ -80,7 +78,7 @@ namespace vsslndepvis
                                                         {
                                                             Project = vDefault.ToString(),
                                                             PackageGuid = vPackage.ToString(),
-                                                            ProjectTypeGuid=vProjectType.ToString(),
+                                                            ProjectTypeGuid=projectName,
                                                             PossibleProjectExtensions = vPossibleProjectExtensions != null ? vPossibleProjectExtensions.ToString() : (vDefaultProjectExtensions != null ? vDefaultProjectExtensions.ToString() : ""),
                                                         }
                                                         );
@@ -90,8 +88,7 @@ namespace vsslndepvis
                                     }
                                     //all package guids and package content
                                     List<RegPackageInfo> packageList = new List<RegPackageInfo>();
-                                    string packages = "Packages";
-                                    using (var projectsKey = subKey.OpenSubKey(packages, false))
+                                    using (var projectsKey = subKey.OpenSubKey("Packages", false))
                                     {
                                         if (projectsKey != null)
                                         {

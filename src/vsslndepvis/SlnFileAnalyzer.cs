@@ -40,7 +40,6 @@ namespace vsslndepvis
         /// </summary>
         private List<ProjectInfoReference> LoadReferences(SolutionInfo sln, DisplayOptions output)
         {
-            string dir = Path.GetDirectoryName(sln.SlnName);
             var projectList = sln.SelectedProjects.ToList();
             var refList = new List<ProjectInfoReference>();
             foreach (var project in projectList)

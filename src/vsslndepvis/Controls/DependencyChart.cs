@@ -207,15 +207,13 @@ namespace vsslndepvis.Controls
             {
                 ProjectInfoLoader pil = new ProjectInfoLoader(solutionInfo, chkInclSlnFolders.Checked);
                 dbscriptlib.DataDiagram.DataDiagrammer dd = new dbscriptlib.DataDiagram.DataDiagrammer(pil);
-                byte[] rgbPng = dd.GeneratePng();
-                return rgbPng;
+                return dd.GeneratePng();
             }
             else
             {
                 SolutionFolderLoader pil = new SolutionFolderLoader(solutionInfo, chkInclSlnFolders.Checked);
                 dbscriptlib.DataDiagram.DataDiagrammer dd = new dbscriptlib.DataDiagram.DataDiagrammer(pil);
-                byte[] rgbPng = dd.GeneratePng(); 
-                return rgbPng;
+                return dd.GeneratePng();
             }
         }
 

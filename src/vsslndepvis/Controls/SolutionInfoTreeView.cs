@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using vsslndepvis;
 using System.Drawing;
 
 namespace vsslndepvis.Controls
@@ -100,11 +99,7 @@ namespace vsslndepvis.Controls
         public void LoadSelection()
         {
             foreach (KeyValuePair<ProjectInfo, TreeNode> kv in ProjectInfoNodes)
-            {
-                ProjectInfo pi = kv.Key;
-                TreeNode piTreeNode = kv.Value;
-                pi.Selected = piTreeNode.Checked;
-            }
+                kv.Key.Selected = kv.Value.Checked;
         }
 
         #endregion
@@ -131,7 +126,6 @@ namespace vsslndepvis.Controls
         /// </summary>
         public void DisplayAssemblies()
         {
-            SolutionInfo solutionInfo = this.solutionInfo;
             TreeNode assembliesNode = null;
 
             if (SolutionAssemblyNodes.ContainsKey(solutionInfo))
@@ -146,22 +140,18 @@ namespace vsslndepvis.Controls
                 SolutionAssemblyNodes.Add(solutionInfo, assembliesNode);
             }
             TreeNode piTreeNode;                    
-            ProjectInfo pi;
 
             // remove from the dictionary all children
             foreach (TreeNode tn in assembliesNode.Nodes)
             {
-                piTreeNode = tn as TreeNode;
-                pi = GetProjectInfo(piTreeNode);
-                ProjectInfoNodes.Remove(pi);
+                ProjectInfoNodes.Remove(GetProjectInfo(tn));
             }
 
             assembliesNode.Nodes.Clear();
 
             // then rebuild children
-            foreach (ProjectInfo asmPi in solutionInfo.Assemblies.OrderBy(a => a.Name))
+            foreach (ProjectInfo pi in solutionInfo.Assemblies.OrderBy(a => a.Name))
             {
-                pi = asmPi;
                 piTreeNode = new TreeNode(pi.Name);
                 assembliesNode.Nodes.Add(piTreeNode);
                 ProjectInfoNodes.Add(pi, piTreeNode);
