@@ -59,17 +59,15 @@ namespace vsslndepvis
                 CycleRefs.Add(n.Reference);
             }
 
-            int indent = 1;
+            int depth = 1;
             bool changed = true;
             // Each pass extends every open path by one reference, so pass n finds cycles of length
             // n+1. It stops when no path can be extended.
             while (changed)
             {
-                output.Display("calculating dependency depth " + indent);
+                output.Display("calculating dependency depth " + depth);
                 changed = false;
                 List<ProjectInfoNode> newCycles = new List<ProjectInfoNode>();
-                int pcount = 0;
-                int this_count = 0;
 
                 IEnumerable<ProjectInfoNode> nc = from ci in cycles
                                                   where !ci.InCycle
@@ -90,11 +88,11 @@ namespace vsslndepvis
                 {
                     if (prefs.Keys.Any(piT => string.Compare(piT.ID, cyc.Current.ID, true) == 0))
                     {
-                        List<ProjectInfoReference> whatever = prefs[cyc.Current];
-                        IEnumerable<ProjectInfoReference> ere = from re in whatever
-                                                                where !cyc.Contains(re) && !CycleRefs.Contains(re)
-                                                                select re;
-                        IEnumerable<ProjectInfoNode> newItems = from re in ere
+                        List<ProjectInfoReference> currentRefs = prefs[cyc.Current];
+                        IEnumerable<ProjectInfoReference> nextRefs = from re in currentRefs
+                                                                     where !cyc.Contains(re) && !CycleRefs.Contains(re)
+                                                                     select re;
+                        IEnumerable<ProjectInfoNode> newItems = from re in nextRefs
                                                                 select new ProjectInfoNode
                                                                 {
                                                                     // The Root is kept so a closed cycle is detected by
@@ -106,11 +104,7 @@ namespace vsslndepvis
                                                                 };
 
                         newCycles.AddRange(newItems);
-                        // Counting the query runs it a second time and builds a second set of
-                        // nodes; only the nodes added to newCycles are used.
-                        this_count += newItems.Count();
                     }
-                    pcount++;
                 }
 
                 newCycles.Where(ci => ci.Root == ci.Current)
@@ -126,7 +120,7 @@ namespace vsslndepvis
                 // Only the newest frontier is kept; closed cycles stay out of the next pass
                 // through the InCycle filter.
                 cycles = newCycles;
-                indent++;
+                depth++;
             }
 
             // Reference removed cycles to calculate levels.

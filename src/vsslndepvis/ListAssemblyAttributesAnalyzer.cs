@@ -39,7 +39,7 @@ namespace vsslndepvis
             foreach (var project in solutionInfo.SelectedProjects.OrderBy(p => p.Name))
             {
                 string extension = "";
-                string assemblyName = "";
+                string assemblyKeyword = "";
                 bool process = false;
                 Regex regex1 = null, regex2 = null;
                 
@@ -51,14 +51,14 @@ namespace vsslndepvis
                     extension = ".cs";
                     // Only a cheap substring filter before the regexes; the case differs between
                     // C# and VB attribute syntax.
-                    assemblyName = "assembly";
+                    assemblyKeyword = "assembly";
                 }
                 else if (project.IsVbProject())
                 {
                     regex1 = vb1;
                     regex2 = vb2;
                     extension = ".vb";
-                    assemblyName = "Assembly";
+                    assemblyKeyword = "Assembly";
                     process = true;
                 }
 
@@ -80,7 +80,7 @@ namespace vsslndepvis
 
                         if (declarations != null)
                         {
-                            foreach (var decl in from decl in declarations where decl.Contains(assemblyName) select decl)
+                            foreach (var decl in from decl in declarations where decl.Contains(assemblyKeyword) select decl)
                             {
                                 string attribute = null;
                                 string value = null;

@@ -88,18 +88,18 @@ namespace vsslndepvis
                                     }
                                     //all package guids and package content
                                     List<RegPackageInfo> packageList = new List<RegPackageInfo>();
-                                    using (var projectsKey = subKey.OpenSubKey("Packages", false))
+                                    using (var packagesKey = subKey.OpenSubKey("Packages", false))
                                     {
-                                        if (projectsKey != null)
+                                        if (packagesKey != null)
                                         {
                                             // Only packages named by some project type are looked
                                             // up, and each one only once.
-                                            foreach (var projectName in projectList.Select(p => p.PackageGuid).Distinct())
+                                            foreach (var packageGuid in projectList.Select(p => p.PackageGuid).Distinct())
                                             {
-                                                using (var projectKey = projectsKey.OpenSubKey(projectName))
+                                                using (var packageKey = packagesKey.OpenSubKey(packageGuid))
                                                 {
-                                                    object vDefault = projectKey != null ? projectKey.GetValue(null) : null;
-                                                    if (vDefault != null) packageList.Add(new RegPackageInfo() { PackageGuid = projectName, Package = vDefault.ToString() });
+                                                    object vDefault = packageKey != null ? packageKey.GetValue(null) : null;
+                                                    if (vDefault != null) packageList.Add(new RegPackageInfo() { PackageGuid = packageGuid, Package = vDefault.ToString() });
                                                 }
                                             }
                                         }

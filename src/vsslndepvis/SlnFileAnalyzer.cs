@@ -55,16 +55,16 @@ namespace vsslndepvis
                     // Project files may or may not declare a default namespace, so the prefix is
                     // bound to whatever namespace the root element uses.
                     nsmgr.AddNamespace("vs", doc.DocumentElement.NamespaceURI);
-                    XmlNode xnPlatform = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:Platform", nsmgr);
-                    if (xnPlatform != null) project.Platform = xnPlatform.InnerText;
-                    xnPlatform = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:OutputType", nsmgr);
-                    if (xnPlatform != null) project.OutputType = xnPlatform.InnerText;
-                    xnPlatform = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:RootNamespace", nsmgr);
-                    if (xnPlatform != null) project.RootNameSpace = xnPlatform.InnerText;
-                    xnPlatform = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:AssemblyName", nsmgr);
-                    if (xnPlatform != null) project.AssemblyName = xnPlatform.InnerText;
-                    xnPlatform = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:TargetFrameworkVersion", nsmgr);
-                    if (xnPlatform != null) project.TargetFrameworkVersion = xnPlatform.InnerText;
+                    XmlNode xnProperty = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:Platform", nsmgr);
+                    if (xnProperty != null) project.Platform = xnProperty.InnerText;
+                    xnProperty = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:OutputType", nsmgr);
+                    if (xnProperty != null) project.OutputType = xnProperty.InnerText;
+                    xnProperty = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:RootNamespace", nsmgr);
+                    if (xnProperty != null) project.RootNameSpace = xnProperty.InnerText;
+                    xnProperty = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:AssemblyName", nsmgr);
+                    if (xnProperty != null) project.AssemblyName = xnProperty.InnerText;
+                    xnProperty = doc.SelectSingleNode("/vs:Project/vs:PropertyGroup/vs:TargetFrameworkVersion", nsmgr);
+                    if (xnProperty != null) project.TargetFrameworkVersion = xnProperty.InnerText;
                     // A project reference is matched by its Include path first. If the path names
                     // no selected project, it falls back to matching the GUID in the inner Project
                     // element.
