@@ -126,7 +126,7 @@ namespace vsslndepvis
             // Reference removed cycles to calculate levels.
             List<ProjectInfoReference> TmpReferences = (from re in References
                                                         where !CycleRefs.Contains(re)
-                                                        select re).ToList<ProjectInfoReference>();
+                                                        select re).ToList();
 
             // Projects with no references left after cycle removal are leaves and start at level
             // 1.
