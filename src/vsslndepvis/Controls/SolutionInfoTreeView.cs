@@ -139,8 +139,6 @@ namespace vsslndepvis.Controls
 
                 SolutionAssemblyNodes.Add(solutionInfo, assembliesNode);
             }
-            TreeNode piTreeNode;                    
-
             // remove from the dictionary all children
             foreach (TreeNode tn in assembliesNode.Nodes)
             {
@@ -152,7 +150,7 @@ namespace vsslndepvis.Controls
             // then rebuild children
             foreach (ProjectInfo pi in solutionInfo.Assemblies.OrderBy(a => a.Name))
             {
-                piTreeNode = new TreeNode(pi.Name);
+                TreeNode piTreeNode = new TreeNode(pi.Name);
                 assembliesNode.Nodes.Add(piTreeNode);
                 ProjectInfoNodes.Add(pi, piTreeNode);
             }
